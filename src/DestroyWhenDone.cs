@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DestroyWhenDone : MonoBehaviour {
+	void DestroyThis () {
+		Destroy (gameObject);
+		GameObject.FindWithTag ("Manager").SendMessage("ReintiateGuy",SendMessageOptions.DontRequireReceiver);
+	}
+}

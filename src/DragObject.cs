@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class DragObject : MonoBehaviour {
+	public HingeJoint2D head;
+
+	void Start () {
+
+	}
+
+	// Update is called once per frame
+	void Update () {
+		if(Input.GetMouseButtonUp(0)){
+			head.enabled = false;
+		}
+	}
+
+	void OnMouseDrag()
+	{
+		Vector3 originalPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		originalPosition.z = transform.position.z;
+		transform.position = originalPosition;
+	}
+}

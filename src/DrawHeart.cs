@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class DrawHeart : MonoBehaviour {
+
+	public GameObject heart;
+	public float timeBetween;
+	float chrono = 0f;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (chrono < timeBetween) {
+			chrono+=Time.deltaTime;
+		}
+		else {
+			GameObject go = Instantiate(heart, transform.position, Quaternion.identity) as GameObject;
+			chrono=0f;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SpikeBehavior : MonoBehaviour
+{
+	Vector3 eul;
+	public float speed;
+}

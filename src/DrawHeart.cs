@@ -17,7 +17,7 @@ public class DrawHeart : MonoBehaviour {
 			chrono+=Time.deltaTime;
 		}
 		else {
-			GameObject go = Instantiate(heart, transform.position, Quaternion.identity) as GameObject;
+			Instantiate(heart, transform.position, Quaternion.identity);
 			chrono=0f;
 		}
 	}

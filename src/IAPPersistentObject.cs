@@ -73,7 +73,7 @@ public class IAPPersistentObject : MonoBehaviour {
 	//hence this persistent object needs to do the job
 	private void TryToConsumeProduct(string productIDIN)
 	{
-		Debug.Log("############"+productIDIN.ToString());
+		Debug.Log("############"+productIDIN);
 		
 		if(PlayerPrefs.GetString("appstore")=="amazon"){
 			AmazonIAP.initiatePurchaseRequest(productIDIN);

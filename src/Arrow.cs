@@ -33,9 +33,9 @@ public class Arrow : MonoBehaviour
 					distance = Vector2.Distance (new Vector2 (lookPos.x, lookPos.y), new Vector2 (transform.position.x, transform.position.y));
 					distance = Mathf.Abs (distance);
 					
-					Vector3 rot = transform.localScale;
-					rot.y = distance / 10;
-					transform.localScale = rot;
+					Vector3 scale = transform.localScale;
+					scale.y = distance / 10;
+					transform.localScale = scale;
 					
 					lookPos = lookPos - transform.position;
 					float angle = Mathf.Atan2 (lookPos.y, lookPos.x) * Mathf.Rad2Deg - 90;

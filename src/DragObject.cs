@@ -16,8 +16,8 @@ public class DragObject : MonoBehaviour {
 
 	void OnMouseDrag()
 	{
-		Vector3 originalPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-		originalPosition.z = transform.position.z;
-		transform.position = originalPosition;
+		Vector3 pointerPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		pointerPosition.z = transform.position.z;
+		transform.position = pointerPosition;
 	}
 }

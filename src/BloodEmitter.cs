@@ -24,9 +24,9 @@ public class BloodEmitter : MonoBehaviour
 		for (int i = 0; i < num; i++) {
 			GameObject go = Instantiate (bloodPref, pos, transform.rotation) as GameObject;
 			go.transform.eulerAngles = rot;
-			Vector3 a = go.transform.eulerAngles;
-			a.z += Random.Range (-5, 5);
-			go.transform.eulerAngles = -a;
+			Vector3 angles = go.transform.eulerAngles;
+			angles.z += Random.Range (-5, 5);
+			go.transform.eulerAngles = -angles;
 		}
 		canSend = false;
 	}

@@ -7,10 +7,10 @@ public class BgManager : MonoBehaviour
 
 	void Start ()
 	{
-		int a = Random.Range(0, colorList.Count);
+		int colorIndex = Random.Range(0, colorList.Count);
 		foreach(Transform child in transform)
 		{
-			child.GetComponent<SpriteRenderer>().color = colorList[a];
+			child.GetComponent<SpriteRenderer>().color = colorList[colorIndex];
 		}
 	}
 	
